@@ -1,0 +1,12 @@
+using System.Collections;
+
+namespace ScoreboardRENNOBEXStats.Models
+{
+    public class SortPlayers : IComparer
+    {
+        public int Compare(object x, object y)
+        {
+            return int.Parse(((Player) x).Number) > int.Parse(((Player) y).Number) ? 1 : -1;
+        }
+    }
+}

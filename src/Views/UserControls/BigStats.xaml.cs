@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+namespace ScoreboardRENNOBEXStats.Views.UserControls;
+
+public partial class BigStats
+{
+    /// <summary>
+    /// InitializeComponent builds the XAML tree; named elements are null before it.
+    /// </summary>
+    public BigStats()
+    {
+        InitializeComponent();
+    }
+}
