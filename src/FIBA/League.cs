@@ -37,4 +37,12 @@ namespace ScoreboardRENNOBEXStats.FIBA {
 		public int bytes { get; set; }
 	}
 
+	/// <summary>
+	/// The other logo sizes have the same shape as M1.
+	/// </summary>
+	public class T1 : M1 {
+	}
+
+	public class S1 : M1 {
+	}
 }

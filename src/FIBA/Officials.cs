@@ -11,4 +11,9 @@ namespace ScoreboardRENNOBEXStats.FIBA {
 		public object[] statisticians { get; set; }
 		public string type { get; set; }
 	}
+
+	public class OfficialPerson {
+		public string firstName { get; set; }
+		public string familyName { get; set; }
+	}
 }

@@ -59,6 +59,8 @@ namespace ScoreboardRENNOBEXStats.Models
             Team1 = new Team();
             Team2 = new Team();
             InformerStats = new InformerStats();
+            MainColorString = _mainColorString;
+            BgColorString = _bgColorString;
         }
 
         [XmlIgnore]
