@@ -41,6 +41,19 @@ public class ScoreboardRecordTests
     }
 
     [Fact]
+    public void OnlyANewScoreIsReportedAsAChange()
+    {
+        var team = new Team();
+        var changes = 0;
+        team.PropertyChanged += (_, e) => changes += e.PropertyName == nameof(Team.Score) ? 1 : 0;
+
+        foreach (var record in new[] { "0958 2151033O 5.3", "0957 2151033O 5.3", "0956 2351033O 5.3" })
+            team.SetData(Record(record).OBD.LeftCommand);
+
+        Assert.Equal(2, changes);
+    }
+
+    [Fact]
     public void BlankOrNonNumericFieldsLeaveTheTeamAsItWas()
     {
         var data = Record("1000     -x-1    ");
