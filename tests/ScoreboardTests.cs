@@ -118,6 +118,22 @@ public class FibaMessageTests
     }
 }
 
+public class FibaActionTests
+{
+    private static StatType? StatTypeOf(string action) =>
+        FibaService.InformerStatType(JsonDocument.Parse(action).RootElement);
+
+    [Fact]
+    public void SuccessfulActionsPickTheirInformerAndPaintPointsAreTheirOwn()
+    {
+        Assert.Equal(StatType.PtsPaint, StatTypeOf("{\"actionType\":\"2pt\",\"success\":true,\"qualifier\":[\"pointsinthepaint\"]}"));
+        Assert.Equal(StatType.Pts2, StatTypeOf("{\"actionType\":\"2pt\",\"success\":true,\"qualifier\":[\"fastbreak\"]}"));
+        Assert.Equal(StatType.Rebound, StatTypeOf("{\"actionType\":\"rebound\",\"success\":true}"));
+        Assert.Null(StatTypeOf("{\"actionType\":\"3pt\",\"success\":false}"));
+        Assert.Null(StatTypeOf("{\"actionType\":\"foul\",\"success\":true}"));
+    }
+}
+
 public class LeaderTests
 {
     private static Player Player(string number, int points, int made2 = 0, int tried2 = 0, int rebounds = 0)

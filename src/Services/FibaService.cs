@@ -131,17 +131,8 @@ namespace ScoreboardRENNOBEXStats.Services
 		}
 
 		private void ApplyAction(JsonElement action, Settings settings) {
-			if (!settings.FibaShowInformerStats || !action.GetProperty("success").GetBoolean())
-				return;
-			StatType? statType = action.GetProperty("actionType").GetString() switch {
-				"2pt" => IsInThePaint(action) ? StatType.PtsPaint : StatType.Pts2,
-				"3pt" => StatType.Pts3,
-				"freethrow" => StatType.FreeThrows,
-				"assist" => StatType.Assist,
-				"rebound" => StatType.Rebound,
-				_ => null
-			};
-			if (statType == null)
+			var statType = InformerStatType(action);
+			if (!settings.FibaShowInformerStats || statType == null)
 				return;
 			var team = TeamOf(action);
 			var pno = action.GetProperty("pno").GetInt32();
@@ -149,9 +140,23 @@ namespace ScoreboardRENNOBEXStats.Services
 			_game.ToggleInformerStats(team == _game.Team1 ? "1" : "2", statType.Value, true, autoClose: true);
 		}
 
-		private static bool IsInThePaint(JsonElement action) {
-			return action.TryGetProperty("qualifier", out var qualifiers)
-				&& qualifiers.EnumerateArray().Any(q => q.GetString() == "pointsinthepaint");
+		/// <summary>
+		/// The stat informer that a successful action shows; null for a failed action or another action type.
+		/// </summary>
+		public static StatType? InformerStatType(JsonElement action) {
+			if (!action.GetProperty("success").GetBoolean())
+				return null;
+			return action.GetProperty("actionType").GetString() switch {
+				"2pt" => action.TryGetProperty("qualifier", out var qualifiers)
+					&& qualifiers.EnumerateArray().Any(q => q.GetString() == "pointsinthepaint")
+						? StatType.PtsPaint
+						: StatType.Pts2,
+				"3pt" => StatType.Pts3,
+				"freethrow" => StatType.FreeThrows,
+				"assist" => StatType.Assist,
+				"rebound" => StatType.Rebound,
+				_ => null
+			};
 		}
 
 		/// <summary>
