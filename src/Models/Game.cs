@@ -52,6 +52,7 @@ namespace ScoreboardRENNOBEXStats.Models
         private List<Referee> _referees = new List<Referee>();
 
         [XmlIgnore] private InformerStats _informerStats;
+        [XmlIgnore] private CancellationTokenSource _informerStatsHide;
         private Settings _settings = new Settings();
 
         public Game()
@@ -305,11 +306,14 @@ namespace ScoreboardRENNOBEXStats.Models
 
             if (autoClose)
             {
+                _informerStatsHide?.Cancel();
+                var hide = _informerStatsHide = new CancellationTokenSource();
                 InformerStats.Show = true;
                 Log.Info("InformerStats.Show = true");
                 Task.Run(() =>
                 {
                     Thread.Sleep(Settings.FibaInformerStatsDuration);
+                    if (hide.IsCancellationRequested) return;
                     InformerStats.Show = false;
                     Log.Info("InformerStats.Show = false");
                 });

@@ -6,7 +6,7 @@ namespace ScoreboardRENNOBEXStats.Models
     {
         public int Compare(object x, object y)
         {
-            return int.Parse(((Player) x).Number) > int.Parse(((Player) y).Number) ? 1 : -1;
+            return int.Parse(((Player) x).Number).CompareTo(int.Parse(((Player) y).Number));
         }
     }
 }
