@@ -156,11 +156,11 @@ namespace ScoreboardRENNOBEXStats.Models
         [XmlIgnore]
         public string Int24
         {
-            get => _Int24;
-            set => SetProperty(ref _Int24, value);
+            get => _int24;
+            set => SetProperty(ref _int24, value);
         }
 
-        private string _Int24 = "";
+        private string _int24 = "";
 
         public bool IsGameRun
         {

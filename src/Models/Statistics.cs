@@ -30,12 +30,12 @@ namespace ScoreboardRENNOBEXStats.Models
             set => SetProperty(ref _pts3, value);
         }
 
-        private StatValue _ft;
+        private StatValue _freeThrows;
 
         public StatValue FreeThrows
         {
-            get => _ft;
-            set => SetProperty(ref _ft, value);
+            get => _freeThrows;
+            set => SetProperty(ref _freeThrows, value);
         }
 
         private StatValue _assists;
