@@ -8,7 +8,7 @@ namespace ScoreboardRENNOBEXStats.Models
     {
         private bool _isPercent;
 
-        [System.Xml.Serialization.XmlAttribute("IsPercent")]
+        [XmlAttribute("IsPercent")]
         public bool IsPercent
         {
             get => _isPercent;
@@ -17,7 +17,7 @@ namespace ScoreboardRENNOBEXStats.Models
 
         private int _v1;
 
-        [System.Xml.Serialization.XmlAttribute("V1")]
+        [XmlAttribute("V1")]
         public int V1
         {
             get => _v1;
@@ -30,7 +30,7 @@ namespace ScoreboardRENNOBEXStats.Models
 
         private int _v2;
 
-        [System.Xml.Serialization.XmlAttribute("V2")]
+        [XmlAttribute("V2")]
         public int V2
         {
             get => _v2;
@@ -43,14 +43,14 @@ namespace ScoreboardRENNOBEXStats.Models
 
         [XmlIgnore]
         public string Percent =>
-            _isPercent ? $"{Math.Round((double) _v1 / (double) (_v2 == 0 ? 1 : _v2) * 100)}%" : string.Empty;
+            _isPercent ? $"{Math.Round((double) _v1 / (_v2 == 0 ? 1 : _v2) * 100)}%" : string.Empty;
 
         public override string ToString()
         {
             if (IsPercent == false)
-                return @V1.ToString();
+                return V1.ToString();
 
-            return $@"{V1}/{V2}  {Percent}";
+            return $"{V1}/{V2}  {Percent}";
         }
     }
 }

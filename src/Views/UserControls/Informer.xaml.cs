@@ -42,7 +42,6 @@ public partial class Informer
     /// </summary>
     public void RaiseTeamChangeScoreEvent(byte teamNumber)
     {
-        var newEventArgs = new RoutedEventArgs(teamNumber == 1 ? Team1ChangeScoreEvent : Team2ChangeScoreEvent);
-        RaiseEvent(newEventArgs);
+        RaiseEvent(new RoutedEventArgs(teamNumber == 1 ? Team1ChangeScoreEvent : Team2ChangeScoreEvent));
     }
 }
